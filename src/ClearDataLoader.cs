@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Wraps the read so any exception is logged and returns null.
+/// </summary>
+public class ClearDataLoader
+{
+    public static ClearData Load()
+    {
+        ClearData cledData = null;
+        try {
+            cledData = JsonDao.ReadClearData();
+        } catch (System.Exception ex) {
+            Debug.Log(ex.ToString());
+        }
+
+        return cledData;
+    }
+}
