@@ -23,7 +23,7 @@ namespace UnityEngine
         // Components waiting for Awake while a scene or a copy is being built.
         static List<Component> deferred;
         internal static bool template;
-        internal static double time;
+        static double time;
         static int frame;
         static string sceneToLoad;
 

@@ -113,7 +113,7 @@ namespace UnityEngine.UI
 
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int left, right;
     }
 
     public class HorizontalLayoutGroup : Behaviour

@@ -408,7 +408,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return 1f / 60f; } }
-        public static float time { get { return (float)Engine.time; } }
     }
 
     public static class Screen
@@ -462,8 +461,6 @@ namespace UnityEngine
 
         public Color startColor { get; private set; } = Color.white;
         public Color endColor { get; private set; } = Color.white;
-        public float startWidth { get; private set; }
-        public float endWidth { get; private set; }
         public int positionCount { get { return positions.Count; } }
 
         public void SetColors(Color start, Color end)
@@ -474,8 +471,6 @@ namespace UnityEngine
 
         public void SetWidth(float start, float end)
         {
-            startWidth = start;
-            endWidth = end;
         }
 
         public void SetVertexCount(int count)
@@ -489,11 +484,6 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position)
         {
             positions[index] = position;
-        }
-
-        public Vector3 GetPosition(int index)
-        {
-            return positions[index];
         }
     }
 
@@ -547,13 +537,9 @@ namespace UnityEngine
     public class Texture2D : Object
     {
         public TextureWrapMode wrapMode;
-        public int width { get; private set; }
-        public int height { get; private set; }
 
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
