@@ -35,11 +35,11 @@ public static class Everyplay
     public static void StopRecording()
     {
         Say("recording stopped");
-        if (recording && RecordingStopped != null) {
-            recording = false;
+        var wasRecording = recording;
+        recording = false;
+        if (wasRecording && RecordingStopped != null) {
             RecordingStopped();
         }
-        recording = false;
     }
 
     public static bool IsRecording()

@@ -107,7 +107,13 @@ namespace UnityEngine
         {
             var was = activeInHierarchy;
             activeSelf = value;
-            if (!was && activeInHierarchy) {
+            WakeIfActivated(was);
+        }
+
+        // What turns active in the hierarchy wakes, as on its scene's load.
+        internal void WakeIfActivated(bool wasActive)
+        {
+            if (!wasActive && activeInHierarchy) {
                 Engine.Wake(Engine.Tree(this).SelectMany(g => g.components).ToList());
             }
         }
@@ -245,9 +251,7 @@ namespace UnityEngine
                 position = worldPosition;
                 localScale = parent == null ? worldScale : Divide(worldScale, parent.lossyScale);
             }
-            if (!was && gameObject.activeInHierarchy) {
-                Engine.Wake(Engine.Tree(gameObject).SelectMany(g => g.components).ToList());
-            }
+            gameObject.WakeIfActivated(was);
         }
 
         List<Transform> Siblings(Transform parent)

@@ -63,8 +63,8 @@ static class Play
         return Engine.Live().Where(g => g.name == name).ToArray();
     }
 
-    public static T Get<T>(string name, int index = 0)
+    public static T Get<T>(string name)
     {
-        return All(name)[index].GetComponent<T>();
+        return All(name)[0].GetComponent<T>();
     }
 }
