@@ -26,7 +26,7 @@ public class LastThumbnailSprite : MonoBehaviour {
 
 		Vector2 sizeD = GetComponent<RectTransform>().sizeDelta;
 		// The Image keeps its width and takes the screen aspect so the thumbnail is not stretched.
-		sizeD.y = sizeD.x / ratio;
+		sizeD.y = sizeD.x * ratio;
 		GetComponent<RectTransform>().sizeDelta = sizeD;
 
 		myThumbnailTexture = new Texture2D(thumbnailWidth, thumbnailHeight, TextureFormat.RGBA32, false);
@@ -74,6 +74,9 @@ public class LastThumbnailSprite : MonoBehaviour {
 			return;
 		}
 
+		if (myThumbnailSprite != null) {
+			Destroy(myThumbnailSprite);
+		}
 		myThumbnailSprite = Sprite.Create(myThumbnailTexture, new Rect(0, 0, thumbnailWidth, thumbnailHeight), Vector2.zero);
 		mySpriteRenderer.sprite = myThumbnailSprite;
 	}

@@ -80,7 +80,8 @@ public class SteppingScrollRect : ScrollRect
 		var remainder = Mathf.Abs(AnchoredPosition) % size;
 
 		if (ShouldMoveNext(remainder)) {
-			var nextMove = size - remainder;
+			// On a page edge the remainder is 0 and so is the move.
+			var nextMove = (size - remainder) % size;
 			// Within 3 units of a page edge snapping stops, so it never chases the exact value.
 			if (nextMove < 3.0f) {
 				return;

@@ -31,6 +31,7 @@ public class SelectTests
     [Theory]
     [InlineData(1, -20, 0)]
     [InlineData(1, -100, -600)]
+    [InlineData(1, -600, -600)]
     [InlineData(2, 20, -600)]
     public void ADragSnapsOnlyWhenAQuarterInchLong(int level, int moved, int page)
     {

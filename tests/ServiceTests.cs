@@ -50,6 +50,7 @@ public class ServiceTests
 
         Assert.Contains("everyplay: recording stopped", Play.Do("down circle(Clone)", "wait 1.5", "exit circle(Clone)", "wait 3.2"));
         Assert.NotNull(Play.Get<Image>("Thumbnail").sprite);
+        Assert.Equal(400f * 1920 / 1080, Play.Get<RectTransform>("Thumbnail").sizeDelta.y, 1);
         var printed = Play.Do("click Replay", "click Share");
         Assert.Equal(2, Regex.Matches(printed, "sound: select").Count);
         Assert.Contains("everyplay: replay shown", printed);
