@@ -7,13 +7,13 @@ public class ClearDataLoader
 {
     public static ClearData Load()
     {
-        ClearData cledData = null;
+        ClearData clearData = null;
         try {
-            cledData = JsonDao.ReadClearData();
+            clearData = JsonDao.ReadClearData();
         } catch (System.Exception ex) {
             Debug.Log(ex.ToString());
         }
 
-        return cledData;
+        return clearData;
     }
 }

@@ -10,19 +10,19 @@ using SuperExtension;
 [RequireComponent(typeof(LineRenderer))]
 public class DrawBezier : MonoBehaviour, ICircleMetaRecieveMessage
 {
-	private int PerVertextCount = 50;
+	private int PerVertexCount = 50;
 	private BezierPoint[] pList;
 	private int LastIdx;
 	private LineRenderer lineRenderer;
-	protected int VertextCount;
-	private GameObject CircleDirecitonPrefab;
+	protected int VertexCount;
+	private GameObject CircleDirectionPrefab;
 	private GameObject CircleDirection;
 
 	private void InitBezier()
 	{
 		// With N points there are N-1 segments; at 50 vertices each, 4 points give 150 vertices.
 		LastIdx = pList.Length - 1;
-		VertextCount = PerVertextCount * LastIdx;
+		VertexCount = PerVertexCount * LastIdx;
 		i = 0;
 	}
 
@@ -30,7 +30,7 @@ public class DrawBezier : MonoBehaviour, ICircleMetaRecieveMessage
 	{
 		// Awake runs before Start, so the marker exists by the time OnColorRecieve sets its
 		// colour.
-		CircleDirecitonPrefab = Resources.Load<GameObject>("Prefabs/CircleDirection");
+		CircleDirectionPrefab = Resources.Load<GameObject>("Prefabs/CircleDirection");
 		InstantiateCircleDirection();
 	}
 
@@ -50,7 +50,7 @@ public class DrawBezier : MonoBehaviour, ICircleMetaRecieveMessage
 		
 	private void InstantiateCircleDirection()
 	{
-		CircleDirection = Instantiate(CircleDirecitonPrefab, transform.position, Quaternion.identity) as GameObject;
+		CircleDirection = Instantiate(CircleDirectionPrefab, transform.position, Quaternion.identity) as GameObject;
 	}
 
 	public void OnColorRecieve(GameObject curveObj, MetaHolder h)
@@ -78,9 +78,9 @@ public class DrawBezier : MonoBehaviour, ICircleMetaRecieveMessage
 	{
 		// skipIdx shifts past zero-length segments; the stop check shrinks the total by 50 per
 		// skipped segment so i never indexes past the last point.
-		var unitIdx = i / PerVertextCount;
+		var unitIdx = i / PerVertexCount;
 		unitIdx += skipIdx;
-		if (i >= VertextCount - PerVertextCount * skipIdx) {
+		if (i >= VertexCount - PerVertexCount * skipIdx) {
 			return;
 		}
 		var p0 = pList[unitIdx];
@@ -95,7 +95,7 @@ public class DrawBezier : MonoBehaviour, ICircleMetaRecieveMessage
 		}
 
 		lineRenderer.SetVertexCount(i + 1);
-		var t = (i % PerVertextCount) / (float)PerVertextCount;
+		var t = (i % PerVertexCount) / (float)PerVertexCount;
 
 		var currentPoint = BezierCurve.GetPoint(p0, p1, t);
 		lineRenderer.SetPosition(i, currentPoint);

@@ -6,8 +6,8 @@ public class SimpleDrawBezier : DrawBezier
     {
         Init();
 
-        // 初回にVertextCountを表示
-        for (int i = 0; i < VertextCount; i++) {
+        // 初回にVertexCountを表示
+        for (int i = 0; i < VertexCount; i++) {
             Draw();
         }
     }

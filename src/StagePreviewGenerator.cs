@@ -203,13 +203,13 @@ public class StagePreviewGenerator : MonoBehaviour
     {
         // Anything tagged CircleSimple in the scene is collected, including objects from other
         // sources.
-        GameObject[] cletGos = GameObject.FindGameObjectsWithTag("CircleSimple");
-        foreach (GameObject o in cletGos) {
+        GameObject[] circleSimpleGos = GameObject.FindGameObjectsWithTag("CircleSimple");
+        foreach (GameObject o in circleSimpleGos) {
             o.transform.SetParent(parentG.transform, false);
             o.tag = "Untagged"; // 親を変えたら、次回以降の他のベジエ紙やヒモが干渉しないようにタグを消す
         }
-        GameObject[] clDirGos = GameObject.FindGameObjectsWithTag("CircleDirection");
-        foreach (GameObject o in clDirGos) {
+        GameObject[] circleDirectionGos = GameObject.FindGameObjectsWithTag("CircleDirection");
+        foreach (GameObject o in circleDirectionGos) {
             o.transform.SetParent(parentG.transform, false);
             o.tag = "Untagged"; // 親を変えたら、次回以降の他のベジエ紙やヒモが干渉しないようにタグを消す
         }
