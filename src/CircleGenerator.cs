@@ -48,13 +48,13 @@ public class CircleGenerator : MonoBehaviour
 
     private MetaHolder GetMetaHolder(int i)
     {
-        // i and randNum are non-negative, so _i stays in 0..3 and the default branch is never
+        // i and randNum are non-negative, so colorIdx stays in 0..3 and the default branch is never
         // taken.
-        var _i = (i + randNum) % CYCLE_NUM;
+        var colorIdx = (i + randNum) % CYCLE_NUM;
 
         var meta = new MetaHolder();
 
-        switch (_i)
+        switch (colorIdx)
         {
             case 0:
                 meta.CircleMeta = new BlueCircleMeta();

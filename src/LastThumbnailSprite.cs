@@ -12,13 +12,13 @@ public class LastThumbnailSprite : MonoBehaviour {
 
 	Texture2D myThumbnailTexture;
 	Sprite myThumbnailSprite;
-	Image mySpriteRenderer;
+	Image myThumbnailImage;
 
 	bool isTextureReady;
 
 	void Awake ()
 	{
-		mySpriteRenderer = GetComponent<Image>();
+		myThumbnailImage = GetComponent<Image>();
 
 		float ratio = (float)Screen.height / (float)Screen.width;
 		// Width stays 512; a 1920x1080 portrait screen gives height round(512 * 1.777...) = 910.
@@ -78,7 +78,7 @@ public class LastThumbnailSprite : MonoBehaviour {
 			Destroy(myThumbnailSprite);
 		}
 		myThumbnailSprite = Sprite.Create(myThumbnailTexture, new Rect(0, 0, thumbnailWidth, thumbnailHeight), Vector2.zero);
-		mySpriteRenderer.sprite = myThumbnailSprite;
+		myThumbnailImage.sprite = myThumbnailSprite;
 	}
 
 	void OnDestroy ()

@@ -20,14 +20,14 @@ public class StageJsonLoader
     /// </summary>
     static readonly string stageJsonDataPathFormat = "StageJsonData/Stages/{0}-{1}";
 
-    static string GetStageJsonDataPathFormat(StageInfo stageInfo)
+    static string GetStageJsonDataPath(StageInfo stageInfo)
     {
         return string.Format(stageJsonDataPathFormat, stageInfo.Level, stageInfo.Wave);
     }
 
     public static StageData Read(StageInfo stageInfo)
     {
-        string path = GetStageJsonDataPathFormat(stageInfo);
+        string path = GetStageJsonDataPath(stageInfo);
 
         TextAsset json = null;
         // A hit reuses the asset primed by Exists or by an earlier Read, avoiding a second
@@ -48,7 +48,7 @@ public class StageJsonLoader
 
     public static bool Exists(StageInfo stageInfo)
     {
-        string path = GetStageJsonDataPathFormat(stageInfo);
+        string path = GetStageJsonDataPath(stageInfo);
 
         TextAsset json = Resources.Load(path) as TextAsset;
         // A missing asset leaves the cache untouched.
