@@ -203,15 +203,15 @@ public class StagePreviewGenerator : MonoBehaviour
     {
         // Anything tagged CircleSimple in the scene is collected, including objects from other
         // sources.
-        GameObject[] circleSimpleGos = GameObject.FindGameObjectsWithTag("CircleSimple");
+        GameObject[] circleSimpleGos = GameObject.FindGameObjectsWithTag(TagName.CircleSimple);
         foreach (GameObject o in circleSimpleGos) {
             o.transform.SetParent(parentG.transform, false);
-            o.tag = "Untagged"; // 親を変えたら、次回以降の他のベジエ紙やヒモが干渉しないようにタグを消す
+            o.tag = TagName.Untagged; // 親を変えたら、次回以降の他のベジエ紙やヒモが干渉しないようにタグを消す
         }
-        GameObject[] circleDirectionGos = GameObject.FindGameObjectsWithTag("CircleDirection");
+        GameObject[] circleDirectionGos = GameObject.FindGameObjectsWithTag(TagName.CircleDirection);
         foreach (GameObject o in circleDirectionGos) {
             o.transform.SetParent(parentG.transform, false);
-            o.tag = "Untagged"; // 親を変えたら、次回以降の他のベジエ紙やヒモが干渉しないようにタグを消す
+            o.tag = TagName.Untagged; // 親を変えたら、次回以降の他のベジエ紙やヒモが干渉しないようにタグを消す
         }
     }
 
