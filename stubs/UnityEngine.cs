@@ -224,11 +224,6 @@ namespace UnityEngine
             get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); }
         }
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public Transform Find(string name)
         {
             return children.FirstOrDefault(c => c.gameObject.name == name);

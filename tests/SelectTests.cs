@@ -57,7 +57,7 @@ public class SelectTests
         Assert.Equal(new[] { "star_clear", "star_not_clear", "star_not_clear", "star_not_clear" },
             Play.All("ImgStar").Select(s => s.GetComponent<Image>().sprite.name));
         Assert.False(cells[4].GetComponent<Button>().interactable);
-        Assert.Equal(new[] { "ImgLock" }, Enumerable.Range(0, 3).Select(i => cells[4].transform.GetChild(i).gameObject).Where(g => g.activeInHierarchy).Select(g => g.name));
+        Assert.Equal(new[] { "Cell(Clone)", "ImgLock" }, cells[4].GetComponentsInChildren<Transform>().Select(t => t.gameObject.name));
         Assert.All(cells.Take(4), c => Assert.Equal(0.45f, c.transform.Find("ParentGForPreview").lossyScale.x, 3));
         Assert.All(Play.All("circle_simple(Clone)"), c => Assert.True(c.GetComponent<LineRenderer>().positionCount >= 50));
         Assert.Equal(-1, Play.Get<Canvas>("Canvas").sortingOrder);
